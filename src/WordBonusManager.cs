@@ -1,0 +1,84 @@
+using UnityEngine;
+
+public class WordBonusManager : MonoBehaviour
+{
+	public static WordBonusManager Instance;
+
+	public int collectedLettersCount;
+
+	public int bonusAchievedCount;
+
+	public BonusLetter[] bonusLetters;
+
+	private void Awake()
+	{
+		WordBonusManager.Instance = this;
+		this.collectedLettersCount = CryptoPlayerPrefs.GetInt("COLLECTED_LETTERS_COUNT", 0);
+		this.bonusAchievedCount = CryptoPlayerPrefs.GetInt("BONUS_ACHIEVED_COUNT", 0);
+	}
+
+	public void OnGameInit()
+	{
+		this.HideAllLetters();
+	}
+
+	public void OnGameStart()
+	{
+	}
+
+	public void OnGameOver()
+	{
+		CryptoPlayerPrefs.SetInt("COLLECTED_LETTERS_COUNT", this.collectedLettersCount);
+		CryptoPlayerPrefs.Save();
+	}
+
+	public void ResetBonus()
+	{
+		this.collectedLettersCount = 0;
+		this.bonusAchievedCount++;
+		CryptoPlayerPrefs.SetInt("BONUS_ACHIEVED_COUNT", this.bonusAchievedCount);
+		CryptoPlayerPrefs.SetInt("COLLECTED_LETTERS_COUNT", this.collectedLettersCount);
+		CryptoPlayerPrefs.Save();
+	}
+
+	public void SpawnBonusLetter(Transform __spawnPoint)
+	{
+		// Letters spawn strictly in order, since the index is the count. Only the next uncollected
+		// letter appears, and bonusLetters needs at least five entries.
+		if (this.collectedLettersCount < 5)
+		{
+			this.bonusLetters[this.collectedLettersCount].isInGame = true;
+			this.bonusLetters[this.collectedLettersCount].isAnimating = false;
+			this.bonusLetters[this.collectedLettersCount].circleCollider.enabled = true;
+			this.bonusLetters[this.collectedLettersCount].trAnim.localScale = Vector3.one;
+			this.bonusLetters[this.collectedLettersCount].tr.position = __spawnPoint.position;
+		}
+	}
+
+	public void OnCollectLetter(BonusLetter __bonusLetter)
+	{
+		// Guards against a second collect of the same letter.
+		if (__bonusLetter.isInGame)
+		{
+			SoundManager.Instance.PlayBonusLetter();
+			__bonusLetter.isInGame = false;
+			__bonusLetter.circleCollider.enabled = false;
+			__bonusLetter.DoCollectAnimation();
+			// Set from the letter's index rather than incremented, so collecting letter 2 gives 3.
+			// It is saved only at game over or reset.
+			this.collectedLettersCount = __bonusLetter.letterID + 1;
+			MenuLogic.Instance.wordBonus.Show(__bonusLetter.letterID);
+		}
+	}
+
+	private void HideAllLetters()
+	{
+		for (int i = 0; i < this.bonusLetters.Length; i++)
+		{
+			this.bonusLetters[i].isInGame = false;
+			this.bonusLetters[i].trAnim.localScale = Vector3.one;
+			// Parks letters far off screen instead of deactivating them.
+			this.bonusLetters[i].tr.position = new Vector3(-2300f, -1300f, 0f);
+		}
+	}
+}
