@@ -460,7 +460,7 @@ public class Car : MonoBehaviour
 		wheelBack.rb.isKinematic = false;
 		wheelBack.rb.velocity = Vector2.zero;
 		wheelBack.rb.angularVelocity = 0;
-		wheelFront.rb.Sleep();
+		wheelBack.rb.Sleep();
 		//car
 		carRB.isKinematic = false;
 		carRB.velocity = Vector2.zero;

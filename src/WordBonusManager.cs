@@ -68,6 +68,12 @@ public class WordBonusManager : MonoBehaviour
 			// It is saved only at game over or reset.
 			this.collectedLettersCount = __bonusLetter.letterID + 1;
 			MenuLogic.Instance.wordBonus.Show(__bonusLetter.letterID);
+			// The fifth letter completes the word: the bonus is paid and the word starts over.
+			if (this.collectedLettersCount >= 5)
+			{
+				ScoreManager.Instance.OnCollectAllBonusLetters();
+				this.ResetBonus();
+			}
 		}
 	}
 
