@@ -103,6 +103,38 @@ public static class Play
         Host.Run(1f);
     }
 
+    /// <summary>A value as written to the data folder, or null when it was never saved.</summary>
+    public static int? Saved(string key)
+    {
+        string file = Path.Combine(Application.persistentDataPath, "prefs");
+        if (!File.Exists(file)) return null;
+        foreach (string line in File.ReadAllLines(file))
+        {
+            if (line.StartsWith(key + "=")) return int.Parse(line.Substring(key.Length + 1));
+        }
+        return null;
+    }
+
+    /// <summary>In the menu, opens and closes the shop until the section is laid on the course.</summary>
+    public static void OnCourse(string section)
+    {
+        for (int i = 0; i < 50 && Get<LevelSection>(section).transform.position.x < -1000f; i++)
+        {
+            Click("ShopButton");
+            Click("ShopCloseButton");
+        }
+        Assert.True(Get<LevelSection>(section).transform.position.x > -1000f);
+    }
+
+    /// <summary>A whole run: start, crash, the game-over panel, home.</summary>
+    public static void Round()
+    {
+        Tap();
+        Crash();
+        Click("HomeButton");
+        Host.Run(0.3f);
+    }
+
     /// <summary>What the stand-ins print while the action runs.</summary>
     public static string Printed(Action action)
     {
