@@ -100,6 +100,7 @@ public static class Play
     public static void Crash()
     {
         Touch("Egg", "Ground");
+        Host.Leave(Find("Egg"), Find("Ground"));
         Host.Run(1f);
     }
 
