@@ -116,15 +116,16 @@ public static class Play
         return null;
     }
 
-    /// <summary>In the menu, opens and closes the shop until the section is laid on the course.</summary>
-    public static void OnCourse(string section)
+    /// <summary>In the menu, opens and closes the shop until the sections are laid on the course.</summary>
+    public static void OnCourse(params string[] sections)
     {
-        for (int i = 0; i < 50 && Get<LevelSection>(section).transform.position.x < -1000f; i++)
+        Func<bool> laid = () => sections.All(s => Get<LevelSection>(s).transform.position.x > -1000f);
+        for (int i = 0; i < 50 && !laid(); i++)
         {
             Click("ShopButton");
             Click("ShopCloseButton");
         }
-        Assert.True(Get<LevelSection>(section).transform.position.x > -1000f);
+        Assert.True(laid());
     }
 
     /// <summary>A whole run: start, crash, the game-over panel, home.</summary>
