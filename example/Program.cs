@@ -53,14 +53,14 @@ public static class Program
                 Host.Frame();
                 return true;
             case "hold":
-                if (w.Length != 2 || !Number(w[1], out s)) return false;
+                if (w.Length != 2 || !Number(w[1], out s) || s < 0f) return false;
                 Host.Press(ScreenMiddle);
                 Host.Run(s);
                 Host.Release();
                 Host.Frame();
                 return true;
             case "wait":
-                if (w.Length != 2 || !Number(w[1], out s)) return false;
+                if (w.Length != 2 || !Number(w[1], out s) || s < 0f) return false;
                 Host.Run(s);
                 return true;
             case "click":
@@ -96,7 +96,7 @@ public static class Program
 
     static bool Number(string word, out float value)
     {
-        return float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out value) && value >= 0f;
+        return float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
     }
 
     /// <summary>
