@@ -239,9 +239,9 @@ namespace UnityEngine
 
         public AndroidJavaObject(string className, params object[] args) { this.className = className; }
 
-        protected T Log<T>(string member, object[] args)
+        T Log<T>(string member, object[] args)
         {
-            Console.WriteLine("android: " + className + "." + member + "(" + string.Join(", ", args) + ")");
+            Console.WriteLine("android: " + className + "." + member + (args == null ? "" : "(" + string.Join(", ", args) + ")"));
             if (typeof(AndroidJavaObject).IsAssignableFrom(typeof(T))) return (T)(object)new AndroidJavaObject(className + "." + member);
             return default(T);
         }
@@ -249,7 +249,7 @@ namespace UnityEngine
         public void Call(string methodName, params object[] args) { Log<object>(methodName, args); }
         public T Call<T>(string methodName, params object[] args) { return Log<T>(methodName, args); }
         public T CallStatic<T>(string methodName, params object[] args) { return Log<T>(methodName, args); }
-        public T GetStatic<T>(string fieldName) { return Log<T>(fieldName, new object[0]); }
+        public T GetStatic<T>(string fieldName) { return Log<T>(fieldName, null); }
         public override string ToString() { return className; }
     }
 
