@@ -37,6 +37,7 @@ public static class Program
                 break;
             }
         }
+        PlayerPrefs.Save();
     }
 
     static bool Command(string[] w)

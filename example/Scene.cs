@@ -140,7 +140,7 @@ public static class Scene
         howTo.message = UIObj("HowTo", howTo);
         howTo.label = Label("HowToText", howTo.message, "HOLD TO ACCELERATE");
 
-        BuildMenu(score, ads, sound, shop, shot);
+        BuildMenu(sound, shop);
 
         GameLogic logic = Obj("GameLogic").AddComponent<GameLogic>();
         logic.spawnPointPlayer = Obj("SpawnPoint", logic, 0f, 2f).transform;
@@ -290,7 +290,7 @@ public static class Scene
         return section;
     }
 
-    static void BuildMenu(ScoreManager score, AdsManager ads, SoundManager sound, ShopManager shop, ScreenshotManager shot)
+    static void BuildMenu(SoundManager sound, ShopManager shop)
     {
         MenuLogic menu = Obj("MenuLogic").AddComponent<MenuLogic>();
         menu.panelCommonCoinTotal = Label("CoinTotal", menu, "");
@@ -303,10 +303,10 @@ public static class Scene
         Btn("ShopButton", menu.panelMenu, menu.PressMenuButtonShop);
         Btn("ModesButton", menu.panelMenu, menu.PressMenuButtonModes);
         Btn("SoundButton", menu.panelMenu, sound.Toggle);
-        Btn("LeaderboardButton", menu.panelMenu, score.ShowLeaderboardUI);
-        Btn("AchievementsButton", menu.panelMenu, score.ShowAchievementUI);
-        menu.panelMenuButtonRemoveAds = Btn("RemoveAdsButton", menu.panelMenu, ads.PurchaseIAPNoAds);
-        menu.panelMenuButtonRestore = Btn("RestoreButton", menu.panelMenu, ads.RestoreIAP);
+        Btn("LeaderboardButton", menu.panelMenu, () => ScoreManager.Instance.ShowLeaderboardUI());
+        Btn("AchievementsButton", menu.panelMenu, () => ScoreManager.Instance.ShowAchievementUI());
+        menu.panelMenuButtonRemoveAds = Btn("RemoveAdsButton", menu.panelMenu, () => AdsManager.Instance.PurchaseIAPNoAds());
+        menu.panelMenuButtonRestore = Btn("RestoreButton", menu.panelMenu, () => AdsManager.Instance.RestoreIAP());
 
         menu.panelGame = UIObj("Game", menu);
         menu.panelGameScore = Label("Score", menu.panelGame, "");
@@ -318,9 +318,9 @@ public static class Scene
         menu.panelGameOverScore = Label("GameOverScore", menu.panelGameOver, "");
         menu.panelGameOverBestScore = Label("GameOverBest", menu.panelGameOver, "");
         Btn("HomeButton", menu.panelGameOver, menu.PressGameOverButtonHome);
-        menu.panelGameOverButtonVideoAd = Btn("VideoButton", menu.panelGameOver, ads.ShowVideoAdForCoinsFromGameOver);
+        menu.panelGameOverButtonVideoAd = Btn("VideoButton", menu.panelGameOver, () => AdsManager.Instance.ShowVideoAdForCoinsFromGameOver());
         menu.panelGameOverButtonVideoAd.SetActive(false);
-        Btn("ShareButton", menu.panelGameOver, shot.MakePostImage);
+        Btn("ShareButton", menu.panelGameOver, () => ScreenshotManager.Instance.MakePostImage());
         menu.panelVideoReward = Label("VideoReward", menu.panelGameOver, "+20 COINS").gameObject;
         menu.panelVideoReward.SetActive(false);
         menu.panelGameOver.SetActive(false);
@@ -343,7 +343,7 @@ public static class Scene
             item.panelLock = UIObj("Mode" + i + "Lock", item);
             item.price = Label("Mode" + i + "Price", item.panelLock, "");
         }
-        Btn("ModesVideoButton", menu.panelModes, ads.ShowVideoAdForCoinsFromLevelSelection);
+        Btn("ModesVideoButton", menu.panelModes, () => AdsManager.Instance.ShowVideoAdForCoinsFromLevelSelection());
         Btn("ModesCloseButton", menu.panelModes, menu.PressModesButtonClose);
         menu.panelModes.SetActive(false);
 

@@ -118,6 +118,7 @@ public class GameLogic : MonoBehaviour
         WordBonusManager.Instance.OnGameInit();
         AdsManager.Instance.OnGameInit();
         FXExplosion.Instance.OnGameInit();
+        FXLava.Instance.OnGameInit();
         ForegroundCycle.Instance.OnGameInit();
         BackgroundCycle.Instance.OnGameInit();
         MessageHowTo.Instance.OnGameInit();

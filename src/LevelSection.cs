@@ -28,6 +28,7 @@ public class LevelSection : MonoBehaviour
     /// </summary>
     public void Place(Vector3 __position, int __number)
     {
+        gameObject.SetActive(true);
         transform.position = __position;
 
         for (int i = 0; i < triggerScores.Length; i++) triggerScores[i].Init(__number);
@@ -44,7 +45,7 @@ public class LevelSection : MonoBehaviour
     }
 
     /// <summary>
-    /// Stops everything on the section and parks it far off the course.
+    /// Stops everything on the section and parks it, inactive, far off the course.
     /// </summary>
     public void RemoveFromGame()
     {
@@ -52,6 +53,7 @@ public class LevelSection : MonoBehaviour
         for (int i = 0; i < dynamicObjects.Length; i++) dynamicObjects[i].RemoveFromGame();
         for (int i = 0; i < bumpers.Length; i++) bumpers[i].RemoveFromGame();
         transform.position = new Vector3(-5000f, -5000f, 0f);
+        gameObject.SetActive(false);
     }
 
     public void CheckpointPassed()

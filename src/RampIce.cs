@@ -23,6 +23,7 @@ public class RampIce : LevelDynamicObject {
     }
 
     public override void OnGameStart() {
+        CancelInvoke();
         base.OnGameStart();
         didHit = false;
         bc.isTrigger = false;

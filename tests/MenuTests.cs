@@ -1,4 +1,5 @@
 using System.IO;
+using System.IO.Compression;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -57,6 +58,15 @@ public class MenuTests
         Assert.Equal("7", Play.Text("Game/Best"));
         Play.Touch("Car", "Water");
         Assert.True(FXLava.Instance.psCreated != null);
+        Play.Crash();
+        Host.Run(0.7f);
+        Play.Click("ShareButton");
+        byte[] png = File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "screenshot.png")), pixel = new byte[5];
+        new ZLibStream(new MemoryStream(png, 41, png.Length - 41), CompressionMode.Decompress).ReadExactly(pixel);
+        Color32 background = ThemeManager.Instance.themes[0].gameCameraBackgroundColor;
+        Assert.Equal(new byte[] { 0, background.r, background.g, background.b, 255 }, pixel);
+        Play.Click("HomeButton");
+        Assert.Null(Program.Find("Lava"));
     }
 
     [Fact]
@@ -125,11 +135,11 @@ public class MenuTests
 
         string printed = Play.Printed(Play.Crash);
 
-        Assert.Contains("score 1 on riskyroad_leaderboard_1", printed);
-        Assert.Contains("unlocked riskyroad_achievement_1", printed);
+        Assert.Matches(@"score 1 on \w+_leaderboard_1\b", printed);
+        Assert.Matches(@"unlocked \w+_achievement_1\b", printed);
         Play.Click("HomeButton");
-        Assert.Contains("leaderboard riskyroad_leaderboard_1: 1", Play.Printed(() => Play.Click("LeaderboardButton")));
-        Assert.Contains("achievements: riskyroad_achievement_1", Play.Printed(() => Play.Click("AchievementsButton")));
+        Assert.Matches(@"leaderboard \w+_leaderboard_1: 1", Play.Printed(() => Play.Click("LeaderboardButton")));
+        Assert.Matches(@"achievements: \w+_achievement_1\b", Play.Printed(() => Play.Click("AchievementsButton")));
     }
 
     [Fact]

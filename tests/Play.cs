@@ -89,7 +89,7 @@ public static class Play
     /// <summary>The section on the course whose flag scores the number.</summary>
     public static string Section(int number)
     {
-        foreach (LevelSection s in new[] { "Section1", "Section2", "Section3", "Section4" }.Select(n => Get<LevelSection>(n)))
+        foreach (LevelSection s in LevelSectionManager.Instance.sections)
         {
             if (s.isInGame && s.GetComponentsInChildren<TriggerScore>()[0].scoreNumber == number) return s.name;
         }
@@ -119,7 +119,7 @@ public static class Play
     /// <summary>In the menu, opens and closes the shop until the sections are laid on the course.</summary>
     public static void OnCourse(params string[] sections)
     {
-        Func<bool> laid = () => sections.All(s => Get<LevelSection>(s).transform.position.x > -1000f);
+        Func<bool> laid = () => sections.All(s => Program.Find(s) != null);
         for (int i = 0; i < 50 && !laid(); i++)
         {
             Click("ShopButton");

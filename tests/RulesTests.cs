@@ -100,7 +100,9 @@ public class RulesTests
     [Fact]
     public void GameOver_HappensOnceThoughSeveralHitsFollow()
     {
-        Play.Running();
+        Play.Fresh();
+        Play.OnCourse("Section1");
+        Play.Tap();
 
         string printed = Play.Printed(() =>
         {
@@ -125,11 +127,15 @@ public class RulesTests
             Host.Leave(egg, checkpoint);
             Host.Frame();
 
-            LevelSection[] laid = new[] { 1, 2, 3, 4 }.Select(i => Play.Get<LevelSection>("Section" + i)).Where(s => s.isInGame).ToArray();
+            LevelSection[] laid = LevelSectionManager.Instance.sections.Where(s => s.isInGame).ToArray();
             Assert.Equal(3, laid.Length);
             Assert.Equal(new[] { n, n + 1, n + 2 }, laid.Select(s => s.GetComponentsInChildren<TriggerScore>()[0].scoreNumber).OrderBy(x => x));
             Assert.Equal(3, laid.Select(s => s.transform.position.x).Distinct().Count());
         }
+
+        Play.Crash();
+        Play.Click("HomeButton");
+        Assert.Equal(new[] { "1", "2", "3" }, Host.Objects.Where(o => o.activeInHierarchy && o.name == "FlagNumber").Select(o => o.GetComponent<UnityEngine.UI.Text>().text).OrderBy(t => t));
     }
 
     [Fact]
@@ -164,5 +170,22 @@ public class RulesTests
         Assert.Equal(GameLogic.STATE.GameOver, GameLogic.Instance.state);
         Assert.Same(Car.Instance.transform, Car.Instance.wheelFront.transform.parent);
         Assert.Same(Car.Instance.transform, Car.Instance.wheelBack.transform.parent);
+
+        // An ice ramp hit just before the crash stays whole in the next run.
+        Host.Run(1f);
+        Play.Click("HomeButton");
+        Host.Run(0.3f);
+        Play.OnCourse("Section3");
+        Play.Tap();
+        Host.Leave(Play.Find("Car"), ice.gameObject);
+        Play.Touch("Car", "Section3/RampIce");
+        Play.Crash();
+        Play.Click("HomeButton");
+        Host.Run(0.3f);
+        Play.OnCourse("Section3");
+        Play.Tap();
+        Host.Run(2f);
+        Assert.True(ice.mesh.activeSelf);
+        Assert.NotEqual(-2400f, ice.transform.position.x);
     }
 }

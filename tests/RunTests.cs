@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -109,7 +110,7 @@ public class RunTests
         Play.Click("HomeButton");
         BonusLetter first = Play.Get<BonusLetter>("Letter0");
         Assert.True(first.isInGame);
-        Assert.Contains(first.transform.position, new[] { Play.Find("Section3/LetterSpawn").transform.position, Play.Find("Section4/LetterSpawn").transform.position });
+        Assert.Contains(first.transform.position, LevelSectionManager.Instance.sections.Where(s => s.bonusLetterSpawnPoint != null).Select(s => s.bonusLetterSpawnPoint.position));
     }
 
     [Fact]
