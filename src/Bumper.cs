@@ -55,6 +55,7 @@ public class Bumper : MonoBehaviour
 		CancelInvoke("BumpStart");
 		
 		isTriggered = false;
+		bumperConstantForce.force = Vector2.zero;
 		bumperInner.localPosition = Vector3.zero;
 		// Float Random.Range includes both bounds. With the defaults, duration falls between 1 and
 		// 1.5 seconds and interval between 1 and 1.2 seconds.

@@ -58,6 +58,8 @@ public class Saw : LevelDynamicObject {
         // step.
         rotationRandomSpeed = rotationSpeed * Random.Range(0.9f, 1.1f);
         sawRB.isKinematic = true;
+        sawRB.velocity = Vector2.zero;
+        sawRB.angularVelocity = 0;
         sawRB.transform.localPosition = sawInitialLocPos;
         colTrigger.enabled = true;
         canRotate = true;

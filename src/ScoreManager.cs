@@ -114,7 +114,7 @@ public class ScoreManager : MonoBehaviour {
         if (GameMode.Instance.levelId > 1) {
             CryptoPlayerPrefs.SetInt("TOTAL_PLAY_LEVEL_" + GameMode.Instance.levelId.ToString(), playCount);
             CryptoPlayerPrefs.SetInt("BEST_SCORE_LEVEL_" + GameMode.Instance.levelId.ToString(), playerBestScore);
-        } else {
+        } else if (GameMode.Instance.levelId == 1) {
             CryptoPlayerPrefs.SetInt("TOTAL_PLAY", playCount);
             CryptoPlayerPrefs.SetInt("BEST_SCORE", playerBestScore);        
         }

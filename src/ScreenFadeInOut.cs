@@ -28,8 +28,8 @@ public class ScreenFadeInOut : MonoBehaviour {
         image.color = ThemeManager.Instance.themes[ThemeManager.Instance.themeId].gameCameraBackgroundColor;
         imageGO.SetActive(true);
         isFading = true;
-        // CrossFadeAlpha only changes the drawn alpha; the colour set just above is replaced each
-        // call.
+        // CrossFadeAlpha only changes the drawn alpha, so it is set back to opaque before each fade.
+        image.canvasRenderer.SetAlpha(1f);
         image.CrossFadeAlpha(0f, 0.25f, false);
         CancelInvoke("Disable");
         // The timer matches the 0.25 second fade, so isFading is cleared right as the overlay

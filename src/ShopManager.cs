@@ -218,13 +218,13 @@ public class ShopManager : MonoBehaviour {
 
 		PressShopButtonShowCars();
 
-		StopCoroutine( CheckShopVideoAds());
+		StopCoroutine("CheckShopVideoAds");
 
-		StartCoroutine(CheckShopVideoAds());
+		StartCoroutine("CheckShopVideoAds");
 	}
 
 	public void Hide() {
-		StopCoroutine( CheckShopVideoAds());
+		StopCoroutine("CheckShopVideoAds");
 		FlushShopItems();
 		containerShop.SetActive(false);
 	}

@@ -64,11 +64,11 @@ public class ShuffleBag {
 		}
 
 		// Once the cursor has run down, the whole list is reshuffled and the cursor is reset to
-		// the last index.
-		if (m_Cursor <= 0) {
+		// the last index, and the draw is made from the refilled bag.
+		if (m_Cursor < 0) {
 			m_Cursor = (m_Data.Count - 1);
 			ShuffleList();
-			return m_Data[0];
+			return Next();
 		}
 
 		// Swaps the drawn item to the cursor position and steps the cursor back, so it is not
@@ -87,10 +87,10 @@ public class ShuffleBag {
 			return -1;
 		}
 
-		if (m_Cursor <= 0) {
+		if (m_Cursor < 0) {
 			m_Cursor = (m_Data.Count - 1);
 			ShuffleList();
-			return m_Data[0];
+			return Remove();
 		}
 
 		int randomIndex = m_Gen.Next(m_Cursor + 1);

@@ -36,6 +36,11 @@ public class MenuTests
         Assert.True(MenuLogic.Instance.panelMenu.activeSelf);
         Assert.True(Car.Instance.carDecal.activeSelf);
         Assert.True(Car.Instance.eggAttached.eggBMesh.activeSelf);
+
+        // The shop's video ad check stops with the shop.
+        MenuLogic.Instance.panelShopButtonVideoAd.SetActive(false);
+        Host.Run(3.5f);
+        Assert.False(MenuLogic.Instance.panelShopButtonVideoAd.activeSelf);
     }
 
     [Fact]

@@ -133,6 +133,17 @@ public class RulesTests
             Assert.Equal(3, laid.Select(s => s.transform.position.x).Distinct().Count());
         }
 
+        // The bag behind the course draws each item once before any comes again, and Remove takes
+        // out what it draws.
+        ShuffleBag bag = new ShuffleBag();
+        for (int i = 0; i < 4; i++) bag.Add(i);
+        for (int cycle = 0; cycle < 10; cycle++)
+        {
+            Assert.Equal(new[] { 0, 1, 2, 3 }, Enumerable.Range(0, 4).Select(_ => bag.Next()).OrderBy(x => x));
+        }
+        Assert.Equal(new[] { 0, 1, 2, 3 }, Enumerable.Range(0, 4).Select(_ => bag.Remove()).OrderBy(x => x));
+        Assert.True(bag.IsEmpty());
+
         Play.Crash();
         Play.Click("HomeButton");
         Assert.Equal(new[] { "1", "2", "3" }, Host.Objects.Where(o => o.activeInHierarchy && o.name == "FlagNumber").Select(o => o.GetComponent<UnityEngine.UI.Text>().text).OrderBy(t => t));
@@ -171,12 +182,14 @@ public class RulesTests
         Assert.Same(Car.Instance.transform, Car.Instance.wheelFront.transform.parent);
         Assert.Same(Car.Instance.transform, Car.Instance.wheelBack.transform.parent);
 
-        // An ice ramp hit just before the crash stays whole in the next run.
+        // The flung saw blade starts the next run at rest; an ice ramp hit just before the crash
+        // stays whole in the next run.
         Host.Run(1f);
         Play.Click("HomeButton");
         Host.Run(0.3f);
-        Play.OnCourse("Section3");
+        Play.OnCourse("Section2", "Section3");
         Play.Tap();
+        Assert.Equal(Vector2.zero, Play.Get<Saw>("Section2/Saw").sawRB.velocity);
         Host.Leave(Play.Find("Car"), ice.gameObject);
         Play.Touch("Car", "Section3/RampIce");
         Play.Crash();

@@ -198,5 +198,10 @@ public class RunTests
         Host.Run(0.3f);
         Play.Tap();
         Assert.Equal(GameLogic.STATE.GameRunning, GameLogic.Instance.state);
+
+        // The next fade starts opaque again.
+        Play.Crash();
+        Play.Click("HomeButton");
+        Assert.Equal(1f, ScreenFadeInOut.Instance.image.alpha);
     }
 }

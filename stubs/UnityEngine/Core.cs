@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -137,6 +138,7 @@ namespace UnityEngine
     {
         internal IEnumerator routine;
         internal MonoBehaviour owner;
+        internal string method;
         internal int wait; // 0 next frame, 1 seconds, 2 end of frame
         internal double until;
         internal long frame;
@@ -158,7 +160,16 @@ namespace UnityEngine
         public void CancelInvoke() { Host.invokes.RemoveAll(i => i.owner == (object)this); }
         public void CancelInvoke(string methodName) { Host.invokes.RemoveAll(i => i.owner == (object)this && i.method == methodName); }
         public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine); }
-        public void StopCoroutine(IEnumerator routine) { Host.coroutines.RemoveAll(c => c.routine == routine); }
+
+        /// <summary>Starts the named method's routine; only this form can be stopped by name.</summary>
+        public Coroutine StartCoroutine(string methodName)
+        {
+            Coroutine c = StartCoroutine((IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null));
+            c.method = methodName;
+            return c;
+        }
+
+        public void StopCoroutine(string methodName) { Host.coroutines.RemoveAll(c => c.owner == (object)this && c.method == methodName); }
     }
 
     public class Transform : Component

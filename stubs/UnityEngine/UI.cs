@@ -8,6 +8,14 @@ namespace UnityEngine
 {
     public delegate void UnityAction();
 
+    /// <summary>Sets a graphic's drawn alpha at once.</summary>
+    public class CanvasRenderer
+    {
+        readonly UI.Graphic graphic;
+        internal CanvasRenderer(UI.Graphic graphic) { this.graphic = graphic; }
+        public void SetAlpha(float alpha) { graphic.CrossFadeAlpha(alpha, 0f, false); }
+    }
+
     public class UnityEvent
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
@@ -68,6 +76,7 @@ namespace UnityEngine.UI
         [NonSerialized] public UIVertex[] vertices = new UIVertex[0];
 
         public Color color { get { return tint; } set { tint = value; dirty = true; } }
+        public CanvasRenderer canvasRenderer { get { return new CanvasRenderer(this); } }
 
         /// <summary>The drawn alpha, which CrossFadeAlpha moves to its target over the duration.</summary>
         public float alpha { get { return Time.timeAsDouble >= alphaAt ? alphaTo : alphaFrom; } }
