@@ -12,14 +12,14 @@ public class WordBonusManager : MonoBehaviour
 
 	private void Awake()
 	{
-		WordBonusManager.Instance = this;
-		this.collectedLettersCount = CryptoPlayerPrefs.GetInt("COLLECTED_LETTERS_COUNT", 0);
-		this.bonusAchievedCount = CryptoPlayerPrefs.GetInt("BONUS_ACHIEVED_COUNT", 0);
+		Instance = this;
+		collectedLettersCount = CryptoPlayerPrefs.GetInt("COLLECTED_LETTERS_COUNT", 0);
+		bonusAchievedCount = CryptoPlayerPrefs.GetInt("BONUS_ACHIEVED_COUNT", 0);
 	}
 
 	public void OnGameInit()
 	{
-		this.HideAllLetters();
+		HideAllLetters();
 	}
 
 	public void OnGameStart()
@@ -28,16 +28,16 @@ public class WordBonusManager : MonoBehaviour
 
 	public void OnGameOver()
 	{
-		CryptoPlayerPrefs.SetInt("COLLECTED_LETTERS_COUNT", this.collectedLettersCount);
+		CryptoPlayerPrefs.SetInt("COLLECTED_LETTERS_COUNT", collectedLettersCount);
 		CryptoPlayerPrefs.Save();
 	}
 
 	public void ResetBonus()
 	{
-		this.collectedLettersCount = 0;
-		this.bonusAchievedCount++;
-		CryptoPlayerPrefs.SetInt("BONUS_ACHIEVED_COUNT", this.bonusAchievedCount);
-		CryptoPlayerPrefs.SetInt("COLLECTED_LETTERS_COUNT", this.collectedLettersCount);
+		collectedLettersCount = 0;
+		bonusAchievedCount++;
+		CryptoPlayerPrefs.SetInt("BONUS_ACHIEVED_COUNT", bonusAchievedCount);
+		CryptoPlayerPrefs.SetInt("COLLECTED_LETTERS_COUNT", collectedLettersCount);
 		CryptoPlayerPrefs.Save();
 	}
 
@@ -45,13 +45,13 @@ public class WordBonusManager : MonoBehaviour
 	{
 		// Letters spawn strictly in order, since the index is the count. Only the next uncollected
 		// letter appears, and bonusLetters needs at least five entries.
-		if (this.collectedLettersCount < 5)
+		if (collectedLettersCount < 5)
 		{
-			this.bonusLetters[this.collectedLettersCount].isInGame = true;
-			this.bonusLetters[this.collectedLettersCount].isAnimating = false;
-			this.bonusLetters[this.collectedLettersCount].circleCollider.enabled = true;
-			this.bonusLetters[this.collectedLettersCount].trAnim.localScale = Vector3.one;
-			this.bonusLetters[this.collectedLettersCount].tr.position = __spawnPoint.position;
+			bonusLetters[collectedLettersCount].isInGame = true;
+			bonusLetters[collectedLettersCount].isAnimating = false;
+			bonusLetters[collectedLettersCount].circleCollider.enabled = true;
+			bonusLetters[collectedLettersCount].trAnim.localScale = Vector3.one;
+			bonusLetters[collectedLettersCount].tr.position = __spawnPoint.position;
 		}
 	}
 
@@ -66,25 +66,25 @@ public class WordBonusManager : MonoBehaviour
 			__bonusLetter.DoCollectAnimation();
 			// Set from the letter's index rather than incremented, so collecting letter 2 gives 3.
 			// It is saved only at game over or reset.
-			this.collectedLettersCount = __bonusLetter.letterID + 1;
+			collectedLettersCount = __bonusLetter.letterID + 1;
 			MenuLogic.Instance.wordBonus.Show(__bonusLetter.letterID);
 			// The fifth letter completes the word: the bonus is paid and the word starts over.
-			if (this.collectedLettersCount >= 5)
+			if (collectedLettersCount >= 5)
 			{
 				ScoreManager.Instance.OnCollectAllBonusLetters();
-				this.ResetBonus();
+				ResetBonus();
 			}
 		}
 	}
 
 	private void HideAllLetters()
 	{
-		for (int i = 0; i < this.bonusLetters.Length; i++)
+		for (int i = 0; i < bonusLetters.Length; i++)
 		{
-			this.bonusLetters[i].isInGame = false;
-			this.bonusLetters[i].trAnim.localScale = Vector3.one;
+			bonusLetters[i].isInGame = false;
+			bonusLetters[i].trAnim.localScale = Vector3.one;
 			// Parks letters far off screen instead of deactivating them.
-			this.bonusLetters[i].tr.position = new Vector3(-2300f, -1300f, 0f);
+			bonusLetters[i].tr.position = new Vector3(-2300f, -1300f, 0f);
 		}
 	}
 }

@@ -11,53 +11,53 @@ public class WordBonusUI : MonoBehaviour
 
 	private void Awake()
 	{
-		this.anim = base.GetComponent<Animation>();
-		this.AllLettersOff();
+		anim = GetComponent<Animation>();
+		AllLettersOff();
 	}
 
 	private void AllLettersOff()
 	{
-		for (int i = 0; i < this.wordOn.Length; i++)
+		for (int i = 0; i < wordOn.Length; i++)
 		{
-			this.wordOn[i].SetActive(false);
-			this.wordOff[i].SetActive(true);
+			wordOn[i].SetActive(false);
+			wordOff[i].SetActive(true);
 		}
 	}
 
 	public void Show(int __letterCount)
 	{
 		// Restarts the two-second hide timer so a quick second collect is not hidden early.
-		base.CancelInvoke();
-		for (int i = 0; i < this.wordOn.Length; i++)
+		CancelInvoke();
+		for (int i = 0; i < wordOn.Length; i++)
 		{
 			// The argument is a letter index, so Show(2) lights letters 0 to 2. wordOff must be as
 			// long as wordOn.
 			if (i <= __letterCount)
 			{
-				this.wordOn[i].SetActive(true);
-				this.wordOff[i].SetActive(false);
+				wordOn[i].SetActive(true);
+				wordOff[i].SetActive(false);
 			}
 			else
 			{
-				this.wordOn[i].SetActive(false);
-				this.wordOff[i].SetActive(true);
+				wordOn[i].SetActive(false);
+				wordOff[i].SetActive(true);
 			}
 		}
-		this.anim.Play("WordBonusUIShow");
-		base.Invoke("Hide", 2f);
+		anim.Play("WordBonusUIShow");
+		Invoke("Hide", 2f);
 	}
 
 	public void Hide()
 	{
-		this.anim.Play("WordBonusUIHide");
+		anim.Play("WordBonusUIHide");
 	}
 
 	public void ChangeColors(Color __colorOn, Color __colorOff)
 	{
-		for (int i = 0; i < this.wordOn.Length; i++)
+		for (int i = 0; i < wordOn.Length; i++)
 		{
-			this.wordOn[i].GetComponent<Text>().color = __colorOn;
-			this.wordOff[i].GetComponent<Text>().color = __colorOff;
+			wordOn[i].GetComponent<Text>().color = __colorOn;
+			wordOff[i].GetComponent<Text>().color = __colorOff;
 		}
 	}
 }
