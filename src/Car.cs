@@ -434,7 +434,7 @@ public class Car : MonoBehaviour
 		if(eggAttached == null)
 		{
 			// The egg is created once and reused across runs; OnGameInit resets it each time.
-			GameObject newEggGO = (GameObject)Instantiate(eggPrefab, eggSpawnPoint.position, Quaternion.identity);
+			GameObject newEggGO = Instantiate(eggPrefab, eggSpawnPoint.position, Quaternion.identity);
 			eggAttached = newEggGO.GetComponent<Egg>();
 		}
 		eggAttached.OnGameInit(eggSpawnPoint.position);

@@ -49,7 +49,7 @@ public class DebugFPS : MonoBehaviour {
 			// This averages per-frame FPS values rather than dividing frames by elapsed time.
 			// Frames of 10 ms and 30 ms give (100 + 33.3) / 2 = 66.7, where 2 frames over 40 ms
 			// would be 50.
-			fps = (float)accum / frames;
+			fps = accum / frames;
 			textFPS.text = fps.ToString("f0");
 			
 			//restore values for next sampling

@@ -33,7 +33,7 @@ public class FXExplosion : MonoBehaviour
             Destroy(psCreated);
             psCreated = null;
         }
-        psCreated = (GameObject)Instantiate(psPrefab, tr.position, Quaternion.identity);
+        psCreated = Instantiate(psPrefab, tr.position, Quaternion.identity);
     }
 
     /// <summary>

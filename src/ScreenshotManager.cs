@@ -35,7 +35,7 @@ public class ScreenshotManager : MonoBehaviour {
 
     void Start() {
         // The size scales with the screen aspect, so the card frames the same area on any device.
-        screenShotCamera.orthographicSize = GameCamera.Instance.cameraSizeInGame * (float)Screen.height / (float)Screen.width * 0.5633803f;
+        screenShotCamera.orthographicSize = GameCamera.Instance.cameraSizeInGame * Screen.height / Screen.width * 0.5633803f;
         screenShotCamera.enabled = false;
     }
 
