@@ -104,8 +104,8 @@ public class ShopManager : MonoBehaviour {
             for (int i = 1; i < eggThemes.Length; i++) {
                 eggThemes[i].isSelected = false;
 
-                int lock100 = CryptoPlayerPrefs.GetInt("LEVEL_2_EGG_IS_UNLOCKED_" + i, 0);
-                if (lock100 == 1) {
+                int unlocked = CryptoPlayerPrefs.GetInt("LEVEL_2_EGG_IS_UNLOCKED_" + i, 0);
+                if (unlocked == 1) {
                     eggThemes[i].isLocked = false;
                 }
                 else {
@@ -122,8 +122,8 @@ public class ShopManager : MonoBehaviour {
             for (int i = 1; i < carThemes.Length; i++) {
                 carThemes[i].isSelected = false;
 
-                int lock100 = CryptoPlayerPrefs.GetInt("LEVEL_2_CAR_IS_UNLOCKED_" + i, 0);
-                if (lock100 == 1) {
+                int unlocked = CryptoPlayerPrefs.GetInt("LEVEL_2_CAR_IS_UNLOCKED_" + i, 0);
+                if (unlocked == 1) {
                     carThemes[i].isLocked = false;
                 }
                 else {
@@ -141,8 +141,8 @@ public class ShopManager : MonoBehaviour {
             for (int i = 1; i < eggThemes.Length; i++) {
                 eggThemes[i].isSelected = false;
 
-                int lock100 = CryptoPlayerPrefs.GetInt("EGG_IS_UNLOCKED_" + i, 0);
-                if (lock100 == 1) {
+                int unlocked = CryptoPlayerPrefs.GetInt("EGG_IS_UNLOCKED_" + i, 0);
+                if (unlocked == 1) {
                     eggThemes[i].isLocked = false;
                 }
                 else {
@@ -159,8 +159,8 @@ public class ShopManager : MonoBehaviour {
             for (int i = 1; i < carThemes.Length; i++) {
                 carThemes[i].isSelected = false;
 
-                int lock100 = CryptoPlayerPrefs.GetInt("CAR_IS_UNLOCKED_" + i, 0);
-                if (lock100 == 1) {
+                int unlocked = CryptoPlayerPrefs.GetInt("CAR_IS_UNLOCKED_" + i, 0);
+                if (unlocked == 1) {
                     carThemes[i].isLocked = false;
                 }
                 else {
@@ -280,11 +280,11 @@ public class ShopManager : MonoBehaviour {
 
 		isShowingEggs = true;
 
-		int t = eggThemes.Length;
+		int themeCount = eggThemes.Length;
 
 		// resize the shop panel
-		Vector2 pes = new Vector2(600f, (t * 60f) + 80f);
-		MenuLogic.Instance.panelShopContentShop.GetComponent<RectTransform>().sizeDelta = pes;
+		Vector2 panelSize = new Vector2(600f, (themeCount * 60f) + 80f);
+		MenuLogic.Instance.panelShopContentShop.GetComponent<RectTransform>().sizeDelta = panelSize;
 
 		if (shopItems == null) {
 			shopItems = new List<ShopItem>();
@@ -292,7 +292,7 @@ public class ShopManager : MonoBehaviour {
 
 		int row = 0;
 
-		for (int i = 0; i < t; i++) {
+		for (int i = 0; i < themeCount; i++) {
 			Transform item = Instantiate( shopItemPrefab).transform;
 			item.SetParent(MenuLogic.Instance.panelShopContentShop);
 
@@ -417,18 +417,18 @@ public class ShopManager : MonoBehaviour {
 
 		isShowingEggs = false;
 
-		int t = carThemes.Length;
+		int themeCount = carThemes.Length;
 
 		// resize the shop panel
-		Vector2 pes = new Vector2(600f, (t * 60f) + 80f);
-		MenuLogic.Instance.panelShopContentShop.GetComponent<RectTransform>().sizeDelta = pes;
+		Vector2 panelSize = new Vector2(600f, (themeCount * 60f) + 80f);
+		MenuLogic.Instance.panelShopContentShop.GetComponent<RectTransform>().sizeDelta = panelSize;
 
 		if (shopItems == null) {
 			shopItems = new List<ShopItem>();
 		}
 
 		int row = 0;
-		for (int i = 0; i < t; i++) {
+		for (int i = 0; i < themeCount; i++) {
 			Transform item = Instantiate( shopItemPrefab).transform;
 			item.SetParent(MenuLogic.Instance.panelShopContentShop);
 
