@@ -267,9 +267,8 @@ public class ScoreManager : MonoBehaviour {
 
 
     public void OnCollectAllBonusLetters() {
-        // The bonus adds 40 coins in all and is saved straight away, not at game over.
-        coinAvailable += 32;
-        coinAvailable += 8;
+        // The bonus adds 40 coins and is saved straight away, not at game over.
+        coinAvailable += 40;
         MenuLogic.Instance.panelCommonCoinTotal.text = coinAvailable.ToString();
         CryptoPlayerPrefs.SetInt("COIN_AVAILABLE", coinAvailable);
         CryptoPlayerPrefs.Save();
