@@ -24,7 +24,7 @@ public class WordBonusUI : MonoBehaviour
 		}
 	}
 
-	public void Show(int __letterCount)
+	public void Show(int __letterID)
 	{
 		// Restarts the two-second hide timer so a quick second collect is not hidden early.
 		CancelInvoke();
@@ -32,7 +32,7 @@ public class WordBonusUI : MonoBehaviour
 		{
 			// The argument is a letter index, so Show(2) lights letters 0 to 2. wordOff must be as
 			// long as wordOn.
-			if (i <= __letterCount)
+			if (i <= __letterID)
 			{
 				wordOn[i].SetActive(true);
 				wordOff[i].SetActive(false);
